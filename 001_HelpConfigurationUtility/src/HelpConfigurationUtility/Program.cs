@@ -1,0 +1,20 @@
+/*
+ * Runs the main form on a single-threaded apartment thread with visual styles turned on, until the
+ * form is closed.
+ */
+using System;
+using System.Windows.Forms;
+
+namespace HelpConfigurationUtility
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
+        }
+    }
+}

@@ -1,0 +1,43 @@
+/*
+ * Moves the last-write time of six named cab files ten minutes later. The files are in the folder
+ * given as the first argument, and any file whose update throws is skipped so the rest still get
+ * updated.
+ */
+using System;
+using System.IO;
+
+namespace TouchVS2010HelpFiles
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            if (args == null || args.Length == 0) { return; }
+
+            String argument = args[0];
+
+            
+            // Removes any trailing quote characters, so an argument like C:\Help\" becomes
+            // C:\Help\.
+            String path = argument.TrimEnd('"');
+            String[] cabFilenames = new String[]{"Boilerplate.cab", "Deployment.cab", "DevelopingMStudio.cab", "Main.cab", "MStudioError.cab", "NINETMain.cab"};
+            String fullCabFilename;
+            DateTime currentDateTime;
+            foreach (String cabFilename in cabFilenames)
+            {
+                try
+                {
+                    fullCabFilename = Path.Combine(path, cabFilename);
+                    currentDateTime = File.GetLastWriteTime(fullCabFilename);
+                    // The shift is relative to each file's own current time, so repeated runs keep
+                    // adding ten minutes.
+                    File.SetLastWriteTime(fullCabFilename, currentDateTime.AddMinutes(10));
+                }
+                catch
+                {
+                    
+                }
+            }
+        }
+    }
+}
