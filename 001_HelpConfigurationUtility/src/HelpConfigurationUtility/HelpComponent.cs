@@ -82,32 +82,4 @@ namespace HelpConfigurationUtility
             return _helpName;
         }
     }
-
-    public class ExceptionBuilder
-    {
-        public static Exception InvalidMshaFile(string filename)
-        {
-            return new InvalidOperationException(string.Format("Invalid MSHA file: {0}", filename));
-        }
-
-        public static Exception HelpLibManagerNotInstalled()
-        {
-            return new InvalidOperationException("HelpLibManager is not installed. Reinstall or repair MSDN help library.");
-        }
-
-        public static Exception MsdnHelpCatalogNotFound()
-        {
-            return new InvalidOperationException("MSDN help catalog not found. Reinstall or repair MSDN help library.");
-        }
-
-        public static Exception NoHelpComponentsSelected()
-        {
-            return new InvalidOperationException("No valid help components selected.");
-        }
-
-        public static Exception NoLocaleSelected()
-        {
-            return new InvalidOperationException("No valid MSDN localization selected.");
-        }
-    }
 }

@@ -9,10 +9,14 @@ namespace HelpConfigurationUtility
 {
     static class Program
     {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
         [STAThread]
         static void Main()
         {
             Application.EnableVisualStyles();
+            // Must run before any window is created.
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Form1());
         }
