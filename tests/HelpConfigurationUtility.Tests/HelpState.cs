@@ -10,7 +10,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using HelpConfigurationUtility;
 using Microsoft.Win32;
 
 namespace HelpConfigurationUtility.Tests
