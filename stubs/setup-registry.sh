@@ -12,11 +12,13 @@ state=$(cd "$state" && pwd)
 stubs=$(cd "$(dirname "$0")" && pwd)
 reg="$state/registry/LocalMachine/software"
 
-# Writes key folder $1 holding the one string value $3 named $2 (Mono keeps a key's values in
-# <folder>/values.xml).
+# Writes key folder $1 holding the string values named $2, $4, ... with the values $3, $5, ...
+# (Mono keeps a key's values in <folder>/values.xml).
 set_value() {
   mkdir -p "$1"
-  printf '<values>\n<value name="%s"\ntype="string">%s</value>\n</values>\n' "$2" "$3" > "$1/values.xml"
+  local dir=$1
+  shift
+  { echo '<values>'; printf '<value name="%s"\ntype="string">%s</value>\n' "$@"; echo '</values>'; } > "$dir/values.xml"
 }
 
 help="$reg/wow6432node/national instruments/measurement studio/vs2010/dotnet/help"
@@ -24,5 +26,5 @@ set_value "$help/help1" "" "$stubs/data/help1"
 set_value "$help/help2" "" "$stubs/data/help2"
 
 mkdir -p "$state/store/catalogs/VS/100/en-US" "$state/store/catalogs/VS/100/de-DE"
-set_value "$reg/microsoft/help/v1.0" LocalStore "$state/store"
-set_value "$reg/wow6432node/microsoft/help/v1.0" AppRoot "$stubs/HelpLibrary"
+# A 64-bit Windows keeps both Help Library values under WOW6432node.
+set_value "$reg/wow6432node/microsoft/help/v1.0" LocalStore "$state/store" AppRoot "$stubs/HelpLibrary"

@@ -17,8 +17,9 @@ namespace HelpConfigurationUtility.Tests
     public sealed class HelpState : IDisposable
     {
         private const string HelpKey = @"SOFTWARE\WOW6432node\National Instruments\Measurement Studio\VS2010\DotNET\Help";
-        private const string LocalStoreKey = @"SOFTWARE\Microsoft\Help\v1.0";
-        private const string AppRootKey = @"SOFTWARE\WOW6432node\Microsoft\Help\v1.0";
+        // A 64-bit Windows keeps both Help Library values under WOW6432node.
+        private const string LocalStoreKey = @"SOFTWARE\WOW6432node\Microsoft\Help\v1.0";
+        private const string AppRootKey = LocalStoreKey;
 
         public static readonly string StubsDir = Path.GetFullPath(Path.Combine(
             Path.GetDirectoryName(typeof(HelpState).Assembly.Location), "..", "..", "..", "..", "..", "stubs"));
@@ -33,6 +34,8 @@ namespace HelpConfigurationUtility.Tests
             ManagerLog = Path.Combine(Root, "helpLibManager.log");
             Environment.SetEnvironmentVariable("HELPLIBMANAGER_LOG", ManagerLog);
             ClearRegistry();
+            // Makes a control used off its UI thread throw, as Windows does under a debugger.
+            Control.CheckForIllegalCrossThreadCalls = true;
             // ShowError opens a modal box; it is closed on the thread that owns it.
             _dialogCloser.Tick += (s, e) =>
             {
@@ -114,9 +117,10 @@ namespace HelpConfigurationUtility.Tests
             typeof(Form1).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
-        /// <summary>Clicks Install and pumps messages until the worker thread gives the controls back.</summary>
+        /// <summary>Shows the form, clicks Install and pumps messages until the worker thread gives the controls back.</summary>
         public static void Install(Form1 form)
         {
+            form.Show();
             Click(form, "installButton_Click");
             Button close = Get<Button>(form, "closeButton");
             DateTime limit = DateTime.Now.AddSeconds(30);

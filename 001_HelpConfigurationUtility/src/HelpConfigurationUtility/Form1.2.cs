@@ -20,6 +20,7 @@ namespace HelpConfigurationUtility
         private const string MStudioHelpDirName = "Help";
 
         private const string HelpCatalogInfoRegistryKey = @"SOFTWARE\Microsoft\Help\v1.0\CatalogInfo";
+        private const string HelpCatalogInfoRegistryKey64Bit = @"SOFTWARE\WOW6432node\Microsoft\Help\v1.0\CatalogInfo";
         private const string HelpLibManagerDirRegistryKey32Bit = @"SOFTWARE\Microsoft\Help\v1.0";
         private const string HelpLibManagerDirRegistryKey64Bit = @"SOFTWARE\WOW6432node\Microsoft\Help\v1.0";
         private const string HelpLibManagerDirRegistryValue = "AppRoot";
@@ -54,7 +55,7 @@ namespace HelpConfigurationUtility
             List<System.Globalization.CultureInfo> cultures = new List<CultureInfo>();
 
             RegistryKey localMachineKey = BaseLocalMachineRegistryKey;
-            RegistryKey helpCatalogKey = localMachineKey.OpenSubKey(HelpCatalogInfoRegistryKey);
+            RegistryKey helpCatalogKey = localMachineKey.OpenSubKey(Environment.Is64BitOperatingSystem ? HelpCatalogInfoRegistryKey64Bit : HelpCatalogInfoRegistryKey);
             if (helpCatalogKey == null)
             {
                 throw ExceptionBuilder.MsdnHelpCatalogNotFound();
@@ -148,6 +149,7 @@ namespace HelpConfigurationUtility
                 }
 
                 object installDirValue = measurementStudioKey.GetValue(MStudioInstallDirRegistryValue);
+                measurementStudioKey.Close();
                 // A value of any other registry type, such as a multi-string, counts as not
                 // installed.
                 if(installDirValue == null || !(installDirValue is string))
@@ -157,7 +159,6 @@ namespace HelpConfigurationUtility
                 
                 string installDir = installDirValue as string;
 
-                measurementStudioKey.Close();
                 if (!Directory.Exists(installDir))
                 {
                     throw ExceptionBuilder.MStudioNotInstalled();
@@ -197,6 +198,7 @@ namespace HelpConfigurationUtility
                 }
 
                 object helpLibManagerDirValue = localMachineKey.GetValue(HelpLibManagerDirRegistryValue);
+                localMachineKey.Close();
                 if (helpLibManagerDirValue == null || !(helpLibManagerDirValue is string))
                 {
                     throw ExceptionBuilder.HelpLibManagerNotInstalled();
@@ -219,8 +221,9 @@ namespace HelpConfigurationUtility
         }
 
         /// <summary>
-        /// Runs on a worker thread started by the Install button. Any error ends the whole run, so
-        /// components after the failing one are not installed.
+        /// Runs on a worker thread started by the Install button, using the combo box and the
+        /// status label through Invoke. Any error ends the whole run, so components after the
+        /// failing one are not installed.
         /// </summary>
         private void InstallHelp()
         {
@@ -232,7 +235,7 @@ namespace HelpConfigurationUtility
                     throw ExceptionBuilder.NoHelpComponentsSelected();
                 }
 
-                object selectedLocale = msdnLocalesInstallComboBox.SelectedItem;
+                object selectedLocale = Invoke(new Func<object>(() => msdnLocalesInstallComboBox.SelectedItem));
                 if(selectedLocale == null)
                 {
                     throw ExceptionBuilder.NoLocaleSelected();
@@ -247,11 +250,11 @@ namespace HelpConfigurationUtility
                         if (o is MStudioHelpComponent)
                         {
                             MStudioHelpComponent helpComponent = o as MStudioHelpComponent;
-                            toolStripStatusLabel.Text = string.Format("Installing help: {0}", helpComponent.Name);
+                            ShowStatus(string.Format("Installing help: {0}", helpComponent.Name));
                             InstallHelpComponent(helpComponent, culture);
                         }
                     }
-                    toolStripStatusLabel.Text = "Done";
+                    ShowStatus("Done");
                 }
                 else
                 {
@@ -273,8 +276,10 @@ namespace HelpConfigurationUtility
         private void InstallHelpComponent(MStudioHelpComponent mstudioHelpComponent, CultureInfo culture)
         {
             string helpLibArgs = string.Format(HelpLibManagerInstallArguments, culture.Name, mstudioHelpComponent.MshaFile);
-            Process helpLibProcess = Process.Start(HelpLibManagerExe, helpLibArgs);
-            helpLibProcess.WaitForExit();
+            using (Process helpLibProcess = Process.Start(HelpLibManagerExe, helpLibArgs))
+            {
+                helpLibProcess.WaitForExit();
+            }
         }
 
         /// <summary>
@@ -344,14 +349,39 @@ namespace HelpConfigurationUtility
             }
         }
 
+        // ShowError, ShowStatus and EnableButtons run on the UI thread when the install thread
+        // calls them.
         private void ShowError(string errorMessage)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string>(ShowError), errorMessage);
+                return;
+            }
+
             toolStripStatusLabel.Text = "Error: " + errorMessage;
             MessageBox.Show(errorMessage, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
+        private void ShowStatus(string status)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string>(ShowStatus), status);
+                return;
+            }
+
+            toolStripStatusLabel.Text = status;
+        }
+
         private void EnableButtons(bool enable)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<bool>(EnableButtons), enable);
+                return;
+            }
+
             availableMStudioHelpListBox.Enabled = enable;
             installButton.Enabled = enable;
             launchHelpLibManagerButton.Enabled = enable;
@@ -394,7 +424,10 @@ namespace HelpConfigurationUtility
                 {
                     CultureInfo culture = selectedLocale as CultureInfo;
                     string helpLibArgs = string.Format(HelpLibManagerRunArguments, culture.Name);
-                    Process.Start(HelpLibManagerExe, helpLibArgs);
+                    // Only the process handle is released; the manager keeps running.
+                    using (Process.Start(HelpLibManagerExe, helpLibArgs))
+                    {
+                    }
                 }
 
                 toolStripStatusLabel.Text = "Done";

@@ -3,7 +3,8 @@
  * folders listed under the vendor's registry key. It also fills two locale combo boxes from the
  * culture-named folders in the Help Library's VS 100 catalog. Install runs on a worker thread that
  * calls Help Library Manager silently once per checked component for the chosen locale, waiting
- * for each call to finish. The launch button opens the manager interactively for a locale.
+ * for each call to finish; it reads and writes the controls through Invoke. The launch button
+ * opens the manager interactively for a locale.
  * Registry reads go through a 64- or 32-bit view picked by the OS bitness, and errors are reported
  * through ShowError.
  */
@@ -67,7 +68,7 @@ namespace HelpConfigurationUtility
 
             using (RegistryKey localMachineKey = BaseLocalMachineRegistryKey)
             {
-                using (RegistryKey helpLibManagerDirKey = localMachineKey.OpenSubKey(HelpLibManagerDirRegistryKey32Bit))
+                using (RegistryKey helpLibManagerDirKey = localMachineKey.OpenSubKey(HelpLibManagerRegistryKeyPath))
                 {
                     if (helpLibManagerDirKey == null)
                     {
@@ -277,8 +278,9 @@ namespace HelpConfigurationUtility
 
         /// <summary>
         /// Runs on the worker thread started by the Install click and installs the checked
-        /// components one after another for the selected locale. Any exception stops the loop and
-        /// is shown. The controls are re-enabled afterward in both cases.
+        /// components one after another for the selected locale. The combo box and the status
+        /// label are used through Invoke, on the UI thread. Any exception stops the loop and is
+        /// shown. The controls are re-enabled afterward in both cases.
         /// </summary>
         private void InstallHelp()
         {
@@ -290,7 +292,7 @@ namespace HelpConfigurationUtility
                     throw ExceptionBuilder.NoHelpComponentsSelected();
                 }
 
-                object o = msdnLocalesInstallComboBox.SelectedItem;
+                object o = Invoke(new Func<object>(() => msdnLocalesInstallComboBox.SelectedItem));
                 if (o == null)
                 {
                     throw ExceptionBuilder.NoLocaleSelected();
@@ -306,14 +308,14 @@ namespace HelpConfigurationUtility
                         if (checkedItem is HelpComponent)
                         {
                             component = checkedItem as HelpComponent;
-                            toolStripStatusLabel.Text = string.Format("Installing help: {0}", component.Name);
+                            ShowStatus(string.Format("Installing help: {0}", component.Name));
                             // Blocks until that install process exits, so components install
                             // strictly in sequence.
                             InstallHelpComponent(component, culture);
                         }
                     }
 
-                    toolStripStatusLabel.Text = "Done";
+                    ShowStatus("Done");
                 }
                 else
                 {
@@ -338,8 +340,10 @@ namespace HelpConfigurationUtility
         private void InstallHelpComponent(HelpComponent helpComponent, CultureInfo culture)
         {
             string arguments = string.Format(HelpLibManagerInstallArguments, culture.Name, helpComponent.MshaFile);
-            Process process = Process.Start(HelpLibManagerExe, arguments);
-            process.WaitForExit();
+            using (Process process = Process.Start(HelpLibManagerExe, arguments))
+            {
+                process.WaitForExit();
+            }
         }
 
         /// <summary>
@@ -411,20 +415,47 @@ namespace HelpConfigurationUtility
 
         /// <summary>
         /// Writes the error to the status label and shows a modal box. During loading this can show
-        /// one box for each bad folder or manifest.
+        /// one box for each bad folder or manifest. From the install thread it runs on the UI
+        /// thread.
         /// </summary>
         private void ShowError(string errorMessage)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string>(ShowError), errorMessage);
+                return;
+            }
+
             toolStripStatusLabel.Text = string.Format("Error: {0}", errorMessage);
             MessageBox.Show(errorMessage, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         
         /// <summary>
+        /// Sets the status label text on the UI thread, for the install thread.
+        /// </summary>
+        private void ShowStatus(string status)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string>(ShowStatus), status);
+                return;
+            }
+
+            toolStripStatusLabel.Text = status;
+        }
+
+        /// <summary>
         /// The Help button and the combo boxes are not included, so they stay usable during an
-        /// install.
+        /// install. From the install thread it runs on the UI thread.
         /// </summary>
         private void EnableButtons(bool enable)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<bool>(EnableButtons), enable);
+                return;
+            }
+
             availableNIHelpListBox.Enabled = enable;
             installButton.Enabled = enable;
             launchHelpLibManagerButton.Enabled = enable;
@@ -468,7 +499,10 @@ namespace HelpConfigurationUtility
                 {
                     CultureInfo culture = o as CultureInfo;
                     string arguments = string.Format(HelpLibManagerRunArguments, culture.Name);
-                    Process.Start(HelpLibManagerExe, arguments);
+                    // Only the process handle is released; the manager keeps running.
+                    using (Process.Start(HelpLibManagerExe, arguments))
+                    {
+                    }
                 }
                 
                 toolStripStatusLabel.Text = "Done";
