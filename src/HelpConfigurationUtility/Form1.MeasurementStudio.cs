@@ -50,9 +50,9 @@ namespace HelpConfigurationUtility
         /// the key is missing, has no values, or yields no usable culture, so callers can treat a
         /// returned list as non-empty.
         /// </summary>
-        private List<System.Globalization.CultureInfo> GetInstalledMsdnCultures()
+        private List<CultureInfo> GetInstalledMsdnCultures()
         {
-            List<System.Globalization.CultureInfo> cultures = new List<CultureInfo>();
+            List<CultureInfo> cultures = new List<CultureInfo>();
 
             RegistryKey localMachineKey = BaseLocalMachineRegistryKey;
             RegistryKey helpCatalogKey = localMachineKey.OpenSubKey(Environment.Is64BitOperatingSystem ? HelpCatalogInfoRegistryKey64Bit : HelpCatalogInfoRegistryKey);
@@ -73,14 +73,14 @@ namespace HelpConfigurationUtility
 
             foreach (string valueName in valueNames)
             {
-                Match m = cultureRegistryValueRegex.Match(valueName);
-                if (m.Success)
+                Match match = cultureRegistryValueRegex.Match(valueName);
+                if (match.Success)
                 {
-                    string cultureName = m.Groups[2].Value;
+                    string cultureName = match.Groups[2].Value;
                     try
                     {
-                        CultureInfo ci = new CultureInfo(cultureName);
-                        cultures.Add(ci);
+                        CultureInfo culture = new CultureInfo(cultureName);
+                        cultures.Add(culture);
                     }
                     catch (ArgumentException)
                     {
@@ -182,23 +182,23 @@ namespace HelpConfigurationUtility
         {
             get
             {
-                RegistryKey localMachineKey;
+                RegistryKey helpLibManagerDirKey;
                 if(Environment.Is64BitOperatingSystem)
                 {
-                    localMachineKey = BaseLocalMachineRegistryKey.OpenSubKey(HelpLibManagerDirRegistryKey64Bit);
+                    helpLibManagerDirKey = BaseLocalMachineRegistryKey.OpenSubKey(HelpLibManagerDirRegistryKey64Bit);
                 }
                 else
                 {
-                    localMachineKey = BaseLocalMachineRegistryKey.OpenSubKey(HelpLibManagerDirRegistryKey32Bit);
+                    helpLibManagerDirKey = BaseLocalMachineRegistryKey.OpenSubKey(HelpLibManagerDirRegistryKey32Bit);
                 }
                 
-                if (localMachineKey == null)
+                if (helpLibManagerDirKey == null)
                 {
                     throw ExceptionBuilder.HelpLibManagerNotInstalled();
                 }
 
-                object helpLibManagerDirValue = localMachineKey.GetValue(HelpLibManagerDirRegistryValue);
-                localMachineKey.Close();
+                object helpLibManagerDirValue = helpLibManagerDirKey.GetValue(HelpLibManagerDirRegistryValue);
+                helpLibManagerDirKey.Close();
                 if (helpLibManagerDirValue == null || !(helpLibManagerDirValue is string))
                 {
                     throw ExceptionBuilder.HelpLibManagerNotInstalled();
@@ -210,13 +210,13 @@ namespace HelpConfigurationUtility
                     throw ExceptionBuilder.HelpLibManagerNotInstalled();
                 }
 
-                string hlmPath = Path.Combine(helpLibManagerDir, HelpLibManagerExeName);
-                if (!File.Exists(hlmPath))
+                string helpLibManagerPath = Path.Combine(helpLibManagerDir, HelpLibManagerExeName);
+                if (!File.Exists(helpLibManagerPath))
                 {
                     throw ExceptionBuilder.HelpLibManagerNotInstalled();
                 }
 
-                return hlmPath;
+                return helpLibManagerPath;
             }
         }
 
@@ -245,11 +245,11 @@ namespace HelpConfigurationUtility
                 {
                     CultureInfo culture = selectedLocale as CultureInfo;
                     // Items are installed in the order they appear in the list, one at a time.
-                    foreach (object o in helpComponents)
+                    foreach (object checkedItem in helpComponents)
                     {
-                        if (o is MStudioHelpComponent)
+                        if (checkedItem is MStudioHelpComponent)
                         {
-                            MStudioHelpComponent helpComponent = o as MStudioHelpComponent;
+                            MStudioHelpComponent helpComponent = checkedItem as MStudioHelpComponent;
                             ShowStatus(string.Format("Installing help: {0}", helpComponent.Name));
                             InstallHelpComponent(helpComponent, culture);
                         }
@@ -309,13 +309,13 @@ namespace HelpConfigurationUtility
                 msdnLocalesInstallComboBox.Items.Clear();
                 msdnLocalesUninstallComboBox.Items.Clear();
                 List<CultureInfo> installedMsdnCultures = GetInstalledMsdnCultures();
-                foreach (CultureInfo ci in installedMsdnCultures)
+                foreach (CultureInfo culture in installedMsdnCultures)
                 {
-                    msdnLocalesInstallComboBox.Items.Add(ci);
+                    msdnLocalesInstallComboBox.Items.Add(culture);
                     // Selecting the first item inside the loop leaves index 0 selected once the
                     // loop ends.
                     msdnLocalesInstallComboBox.SelectedIndex = 0;
-                    msdnLocalesUninstallComboBox.Items.Add(ci);
+                    msdnLocalesUninstallComboBox.Items.Add(culture);
                     msdnLocalesUninstallComboBox.SelectedIndex = 0;
                 }
                 installButton.Enabled = true;
@@ -338,9 +338,9 @@ namespace HelpConfigurationUtility
             try
             {
                 List<MStudioHelpComponent> installedMStudioHelpComponents = GetInstalledMStudioHelpComponents();
-                foreach (MStudioHelpComponent cr in installedMStudioHelpComponents)
+                foreach (MStudioHelpComponent helpComponent in installedMStudioHelpComponents)
                 {
-                    availableMStudioHelpListBox.Items.Add(cr, true);
+                    availableMStudioHelpListBox.Items.Add(helpComponent, true);
                 }
             }
             catch (Exception ex)

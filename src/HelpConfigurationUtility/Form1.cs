@@ -292,15 +292,15 @@ namespace HelpConfigurationUtility
                     throw ExceptionBuilder.NoHelpComponentsSelected();
                 }
 
-                object o = Invoke(new Func<object>(() => msdnLocalesInstallComboBox.SelectedItem));
-                if (o == null)
+                object selectedLocale = Invoke(new Func<object>(() => msdnLocalesInstallComboBox.SelectedItem));
+                if (selectedLocale == null)
                 {
                     throw ExceptionBuilder.NoLocaleSelected();
                 }
 
-                if (o is CultureInfo)
+                if (selectedLocale is CultureInfo)
                 {
-                    CultureInfo culture = o as CultureInfo;
+                    CultureInfo culture = selectedLocale as CultureInfo;
                     HelpComponent component;
                     foreach (var checkedItem in checkedItems)
                     {
@@ -489,15 +489,15 @@ namespace HelpConfigurationUtility
             try
             {
                 toolStripStatusLabel.Text = "Launching HelpLibManager";
-                object o = msdnLocalesUninstallComboBox.SelectedItem;
-                if (o == null)
+                object selectedLocale = msdnLocalesUninstallComboBox.SelectedItem;
+                if (selectedLocale == null)
                 {
                     throw ExceptionBuilder.NoLocaleSelected();
                 }
 
-                if (o is CultureInfo)
+                if (selectedLocale is CultureInfo)
                 {
-                    CultureInfo culture = o as CultureInfo;
+                    CultureInfo culture = selectedLocale as CultureInfo;
                     string arguments = string.Format(HelpLibManagerRunArguments, culture.Name);
                     // Only the process handle is released; the manager keeps running.
                     using (Process.Start(HelpLibManagerExe, arguments))

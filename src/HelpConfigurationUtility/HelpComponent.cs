@@ -44,18 +44,18 @@ namespace HelpConfigurationUtility
             doc.XmlResolver = null;
             doc.Load(_mshaFile.FullName);
 
-            XmlNamespaceManager nm = new XmlNamespaceManager(doc.NameTable);
+            XmlNamespaceManager nsmgr = new XmlNamespaceManager(doc.NameTable);
             // The manifest elements sit in the XHTML default namespace, so the XPath needs a
             // prefix bound to it; an unprefixed path would match nothing.
-            nm.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+            nsmgr.AddNamespace("x", "http://www.w3.org/1999/xhtml");
             // Takes the first matching span. For example, <div class="details"><span
             // class="name">Foo</span></div> yields the name Foo.
-            XmlNode nNode = doc.SelectSingleNode("//x:div[@class='details']/x:span[@class='name']", nm);
-            if (nNode == null)
+            XmlNode nameNode = doc.SelectSingleNode("//x:div[@class='details']/x:span[@class='name']", nsmgr);
+            if (nameNode == null)
             {
                 throw ExceptionBuilder.InvalidMshaFile(_mshaFile.FullName);
             }
-            _helpName = nNode.InnerText;
+            _helpName = nameNode.InnerText;
         }
 
         public string MshaFile

@@ -22,16 +22,16 @@ namespace TouchVS2010HelpFiles
             String path = argument.TrimEnd('"');
             String[] cabFilenames = new String[]{"Boilerplate.cab", "Deployment.cab", "DevelopingMStudio.cab", "Main.cab", "MStudioError.cab", "NINETMain.cab"};
             String fullCabFilename;
-            DateTime currentDateTime;
+            DateTime lastWriteTime;
             foreach (String cabFilename in cabFilenames)
             {
                 try
                 {
                     fullCabFilename = Path.Combine(path, cabFilename);
-                    currentDateTime = File.GetLastWriteTime(fullCabFilename);
-                    // The shift is relative to each file's own current time, so repeated runs keep
+                    lastWriteTime = File.GetLastWriteTime(fullCabFilename);
+                    // The shift is relative to each file's own last-write time, so repeated runs keep
                     // adding ten minutes.
-                    File.SetLastWriteTime(fullCabFilename, currentDateTime.AddMinutes(10));
+                    File.SetLastWriteTime(fullCabFilename, lastWriteTime.AddMinutes(10));
                 }
                 catch
                 {
