@@ -87,10 +87,9 @@ namespace HelpConfigurationUtility
                         throw ExceptionBuilder.MsdnHelpCatalogNotFound();
                     }
 
-                    var localizationDirs = helpLibraryCatalogDir.GetDirectories();
                     string cultureName;
                     CultureInfo culture;
-                    foreach (var dir in localizationDirs)
+                    foreach (var dir in helpLibraryCatalogDir.GetDirectories())
                     {
                         cultureName = dir.Name;
                         try
@@ -127,17 +126,16 @@ namespace HelpConfigurationUtility
         private List<HelpComponent> GetInstalledHelpComponents()
         {
             List<HelpComponent> installedHelpComponents = new List<HelpComponent>();
-            var directories = HelpDirectories;
             DirectoryInfo directory;
             FileInfo[] mshaFiles;
             HelpComponent component;
-            foreach (var dir in directories)
+            foreach (var dir in HelpDirectories)
             {
                 directory = new DirectoryInfo(dir);
                 if (directory.Exists)
                 {
                     // Only the folder itself is searched, not its subfolders.
-                    mshaFiles = directory.GetFiles(string.Concat("*", ".msha"));
+                    mshaFiles = directory.GetFiles("*.msha");
                     foreach (FileInfo mshaFile in mshaFiles)
                     {
                         try
@@ -194,8 +192,7 @@ namespace HelpConfigurationUtility
                                         object value = helpRegistrySubKey.GetValue(string.Empty);
                                         if ((value != null) && (value is string))
                                         {
-                                            string helpPath = value as string;
-                                            directories.Add(helpPath);
+                                            directories.Add(value as string);
                                         }
                                     }
                                 }

@@ -14,12 +14,9 @@ namespace TouchVS2010HelpFiles
         {
             if (args == null || args.Length == 0) { return; }
 
-            String argument = args[0];
-
-            
             // Removes any trailing quote characters, so an argument like C:\Help\" becomes
             // C:\Help\.
-            String path = argument.TrimEnd('"');
+            String path = args[0].TrimEnd('"');
             String[] cabFilenames = new String[]{"Boilerplate.cab", "Deployment.cab", "DevelopingMStudio.cab", "Main.cab", "MStudioError.cab", "NINETMain.cab"};
             String fullCabFilename;
             DateTime lastWriteTime;
